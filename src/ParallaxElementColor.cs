@@ -64,14 +64,14 @@ public class ParallaxElementColor : MonoBehaviour
                 {
                     if (hit.collider)
                     {
-                        SpriteRenderer ruaTeste;
+                        SpriteRenderer bgRenderer;
                         if (hit.collider.tag == "BackgroundMid")
                         {
-                            ruaTeste = spriteRendererBgMid;
+                            bgRenderer = spriteRendererBgMid;
                         }
                         else if (hit.collider.tag == "BackgroundBot")
                         {
-                            ruaTeste = spriteRendererBgBot;
+                            bgRenderer = spriteRendererBgBot;
                         }
                         else
                         {
@@ -82,11 +82,11 @@ public class ParallaxElementColor : MonoBehaviour
                         // Texture coordinates run 0 to 1; scaling by 512 at u=0.25 samples pixel
                         // column 128.
                         Vector2 pixelUV = hit.textureCoord;
-                        pixelUV.x *= ruaTeste.sprite.texture.width;
-                        pixelUV.y *= ruaTeste.sprite.texture.height;
+                        pixelUV.x *= bgRenderer.sprite.texture.width;
+                        pixelUV.y *= bgRenderer.sprite.texture.height;
                         // The texel is tinted by the background renderer's own colour so the match
                         // follows any tint applied to it.
-                        Color theColor = ruaTeste.sprite.texture.GetPixel((int)pixelUV.x, (int)pixelUV.y) * ruaTeste.color;
+                        Color theColor = bgRenderer.sprite.texture.GetPixel((int)pixelUV.x, (int)pixelUV.y) * bgRenderer.color;
                         if (isShadow)
                         {
                             // Shadows sit 0.05 darker per channel than the sampled background.
