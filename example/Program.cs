@@ -34,8 +34,8 @@ public class Program
         SpriteRenderer bot = Background("BackgroundBot", 7.75f);
         mid.color = new Color(1, 0.5f, 1, 1);
         string[] names = { "gradient", "fixed", "neighbour", "sampled", "shadow" };
-        ParallaxElementColor[] elements = new ParallaxElementColor[5];
-        for (int i = 0; i < 5; i++)
+        ParallaxElementColor[] elements = new ParallaxElementColor[names.Length];
+        for (int i = 0; i < names.Length; i++)
         {
             GameObject element = new GameObject { name = names[i], transform = { position = new Vector3(2 * i, 0, 0) } };
             element.AddComponent<SpriteRenderer>();
